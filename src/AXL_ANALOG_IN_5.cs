@@ -195,9 +195,8 @@ public class AXL_ANALOG_IN_5
 
 		public System.Int16 WordToInt(System.UInt16 wIn)
 		{
-			// Goes through a decimal string and then casts to Int16, so words above 32767 are read
-			// as negative two's-complement counts.
-			return (System.Int16)Convert.ToInt32(Convert.ToString(wIn));
+			// The cast to Int16 reads words above 32767 as negative two's-complement counts.
+			return (System.Int16)wIn;
 		}
 		#endregion
 }

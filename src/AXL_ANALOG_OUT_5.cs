@@ -253,7 +253,7 @@ public class AXL_ANALOG_OUT_5
 				{
 					iErrorStatus=20;
 				}
-				else if(xPnioDataValid & ((iAnalogIn=(System.Int16)Convert.ToInt32(wAnalogIn))<-32512))
+				else if(xPnioDataValid & ((iAnalogIn=(System.Int16)wAnalogIn)<-32512))
 				{
 					iErrorStatus=10;
 				}
