@@ -99,7 +99,7 @@ public class AXL_ANALOG_OUT_5
 						break;
                  case 4: rRange=16000;
 						  iMaxValue=16000;
-						  iMinValue=0;;
+						  iMinValue=0;
 						  xRangeNeg=false;
 						break;
                  case 5: rRange=10000;
